@@ -643,7 +643,7 @@ namespace CountDownTimer
                     m_bIsHit = false;
                     point = e.GetPosition(this.m_CountDownBtn);
                     Geometry = new EllipseGeometry(point, 1, 1);
-                    VisualTreeHelper.HitTest(this.m_CountDownType, null, new HitTestResultCallback(HitTestCallback), new GeometryHitTestParameters(Geometry));
+                    VisualTreeHelper.HitTest(this.m_CountDownBtn, null, new HitTestResultCallback(HitTestCallback), new GeometryHitTestParameters(Geometry));
 
                     // The dropdown is hidden only when neither hit test set m_bIsHit.
                     if (m_CountDownType.Visibility == Visibility.Visible && m_bIsHit == false)
