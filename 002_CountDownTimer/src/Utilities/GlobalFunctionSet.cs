@@ -58,7 +58,6 @@ namespace Utilities.Windows
         {
             BitmapImage bitmap = LoadBitmap(path);
             image.Source = bitmap;
-            image.Stretch = Stretch.Fill;
             image.VerticalAlignment = V;
             image.HorizontalAlignment = H;
             image.Width = width == -1 ? bitmap.PixelWidth : width;
