@@ -66,7 +66,7 @@ namespace Utilities.Media2D
             SetColumn(m_Icon, 1);
             Children.Add(m_Icon);
 
-            ShowState(State);
+            ShowState();
         }
 
         /// <summary>
@@ -111,11 +111,11 @@ namespace Utilities.Media2D
         /// <summary>
         /// Shows the pictures of the button's state in all three parts.
         /// </summary>
-        protected override void ShowState(int state)
+        protected override void ShowState()
         {
             for (int part = 0; part < 3; part++)
             {
-                m_Parts[part].Source = m_Pictures[part, state];
+                m_Parts[part].Source = m_Pictures[part, State];
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Utilities.Media2D
                 VerticalAlignment = VerticalAlignment.Center
             };
             Children.Add(m_Text);
-            ShowState(State);
+            ShowState();
         }
 
         /// <summary>
@@ -69,9 +69,9 @@ namespace Utilities.Media2D
             set { m_Text.Text = value; }
         }
 
-        protected override void ShowState(int state)
+        protected override void ShowState()
         {
-            m_Background.Source = m_Pictures[state];
+            m_Background.Source = m_Pictures[State];
         }
     }
 }

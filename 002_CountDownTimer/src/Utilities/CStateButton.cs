@@ -21,7 +21,7 @@ namespace Utilities.Media2D
         protected CStateButton()
         {
             Focusable = true;
-            IsEnabledChanged += (sender, e) => ShowState(State);
+            IsEnabledChanged += (sender, e) => ShowState();
         }
 
         /// <summary>
@@ -33,15 +33,15 @@ namespace Utilities.Media2D
         }
 
         /// <summary>
-        /// Shows the pictures of state.
+        /// Shows the pictures of the state now.
         /// </summary>
-        protected abstract void ShowState(int state);
+        protected abstract void ShowState();
 
         protected override void OnMouseEnter(MouseEventArgs e)
         {
             base.OnMouseEnter(e);
             m_bIsOver = true;
-            ShowState(State);
+            ShowState();
         }
 
         protected override void OnMouseLeave(MouseEventArgs e)
@@ -49,7 +49,7 @@ namespace Utilities.Media2D
             base.OnMouseLeave(e);
             m_bIsOver = false;
             m_bIsPressed = false;
-            ShowState(State);
+            ShowState();
         }
 
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
@@ -57,14 +57,14 @@ namespace Utilities.Media2D
             base.OnMouseLeftButtonDown(e);
             m_bIsPressed = true;
             Focus();
-            ShowState(State);
+            ShowState();
         }
 
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonUp(e);
             m_bIsPressed = false;
-            ShowState(State);
+            ShowState();
         }
     }
 }
