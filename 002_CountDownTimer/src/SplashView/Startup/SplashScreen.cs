@@ -12,6 +12,7 @@ namespace SplashView.Startup
             InitializeComponent();
 
             BitmapImage imagesource = new BitmapImage(new Uri("pack://application:,,,/splash_bg.png", UriKind.Absolute));
+            this.img_SplashView.Source = imagesource;
 
             double scaleratio = CountDownTimer.App.g_DPIX;
             // Image, grid and window all get pixel size times one factor, so the picture exactly
