@@ -229,7 +229,7 @@ namespace CountDownTimer
     #region Methods
 
     [System.Runtime.InteropServices.DllImport(
-      "kernel32.dll ", EntryPoint = "GetUserDefaultUILanguage")]
+      "kernel32.dll", EntryPoint = "GetUserDefaultUILanguage")]
     public static extern int GetUserDefaultUILanguage();
 
     /// <summary>
