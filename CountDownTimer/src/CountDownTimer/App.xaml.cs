@@ -65,9 +65,8 @@ namespace CountDownTimer
 
       var x         = 0.0;
       var y         = 0.0;
-      var fileAllOk = File.Exists(
-          AppDomain.CurrentDomain.BaseDirectory + @"Resolution.txt");
-      if (fileAllOk)
+      if (File.Exists(
+          AppDomain.CurrentDomain.BaseDirectory + @"Resolution.txt"))
       {
         var alltext = File.ReadAllLines(
             AppDomain.CurrentDomain.BaseDirectory + @"Resolution.txt");

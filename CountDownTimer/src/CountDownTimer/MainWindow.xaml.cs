@@ -474,7 +474,7 @@ namespace CountDownTimer
             // Without ES_CONTINUOUS this call only resets the system idle timer once, so it has to
             // be repeated. The 30 second interval of MyTimerCantSleep keeps ahead of any idle
             // timeout longer than that. The returned previous state is not used.
-            uint previousExecutionState = SetThreadExecutionState(ES_SYSTEM_REQUIRED);
+            SetThreadExecutionState(ES_SYSTEM_REQUIRED);
         }
 
         private void m_QuitBtn_KeyUp(object sender, KeyEventArgs e)
@@ -1180,9 +1180,8 @@ namespace CountDownTimer
                 // bottom-right.
                 thisWindow.FlowDirection = System.Windows.FlowDirection.RightToLeft;
 
-                // 讀取工作區域的寬、高。
+                // 讀取工作區域的高。
                 double workingHeight = System.Windows.SystemParameters.WorkArea.Height;
-                double workingWidth = System.Windows.SystemParameters.WorkArea.Width;
                 // 設定 window 的位置。
                 this.Left = 0;
                 this.Top = workingHeight - 275 * App.g_DPIY;
