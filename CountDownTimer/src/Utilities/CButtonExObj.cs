@@ -51,7 +51,7 @@ namespace Utilities.Media2D
                 m_Parts[part] = new Image { Stretch = Stretch.Fill, Height = Height };
                 if (part != 1)
                 {
-                    m_Parts[part].Width = m_Pictures[part, 0].PixelWidth * dpiX;
+                    m_Parts[part].Width = m_Pictures[part, m_int_Normal].PixelWidth * dpiX;
                 }
 
                 SetColumn(m_Parts[part], part);
